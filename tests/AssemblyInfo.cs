@@ -1,0 +1,4 @@
+using Xunit;
+
+// The stand-in engine keeps one scene in statics, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
