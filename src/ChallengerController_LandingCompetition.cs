@@ -53,7 +53,7 @@ public class ChallengerController_LandingCompetition : ChallengerController_FlyP
 			{
 				// Live distance and sink rate replace the increment text only once the score
 				// count-up has finished.
-				if (num == this.pointshowed)
+				if (num == this.point)
 				{
 					this.guiChallenger.addValue.text = ChallengerBase.formatValue(num2, ChallengerBase.ChallengerType.HitPoint) + "\n" + ChallengerBase.formatValue(-StateManager.ActiveStateManager.VerticalSpeed, ChallengerBase.ChallengerType.SoftLand);
 				}
@@ -134,6 +134,7 @@ public class ChallengerController_LandingCompetition : ChallengerController_FlyP
 					ChallengerBase.formatValue((float)this.pointForShorterLand, ChallengerBase.ChallengerType.FlyPath),
 					") "
 				}));
+				this.point += (float)(this.pointForFastLand + this.pointForShorterLand);
 				this.landTime = Time.time;
 				this.finalValue = this.point;
 				if (this.finalValue >= this.currentTargetValue)

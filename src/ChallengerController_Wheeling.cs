@@ -15,8 +15,6 @@ public class ChallengerController_Wheeling : ChallengerController
 
 	public override void Init(ChallengerBase _challenger)
 	{
-		greatesIsBetter = false;
-
 		base.Init(_challenger);
 
 	}
@@ -45,8 +43,7 @@ public class ChallengerController_Wheeling : ChallengerController
 			formatValue(value, guiChallenger.currentValue);
 
 
-			// The run ends at the first fuselage scrape; a longer run is better, despite
-			// greatesIsBetter being false.
+			// The run ends at the first fuselage scrape; a longer run is better.
 			if (aircraft.fuseSkidding)
 			{
 				fuseSkid = true;

@@ -150,10 +150,9 @@ public class RW_TerrainPartPolar : MonoBehaviour
 			{
 				UnityEngine.Object.Destroy(cloudsTransform.gameObject);
 			}
-			// The count scales with cloud density, for example density 0.5 gives 10 to 15; the
-			// loop runs one extra time because it uses <=.
+			// The count scales with cloud density, for example density 0.5 gives 10 to 14.
 			int num = UnityEngine.Random.Range(Mathf.RoundToInt(RW_WeatherSet.instance.CloudsDensity * 20f), Mathf.RoundToInt(RW_WeatherSet.instance.CloudsDensity * 30f));
-			for (int i = 0; i <= num; i++)
+			for (int i = 0; i < num; i++)
 			{
 				float num2 = UnityEngine.Random.Range(0f, 1f) * TerrainManager.LongitudeWidth;
 				float num3 = UnityEngine.Random.Range(0f, 1f) * TerrainManager.LatitudeHeight;

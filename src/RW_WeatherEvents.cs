@@ -104,8 +104,7 @@ public class RW_WeatherEvents : MonoBehaviour
 
     /// <summary>
     /// Clears every effect flag and cancels any pending thunder. A flash already in progress leaves
-    /// ambient light at its last flickered value, because originalAmbientLight is not restored
-    /// here.
+    /// ambient light restored to originalAmbientLight.
     /// </summary>
     public void EventsEnd()
     {
@@ -132,6 +131,7 @@ public class RW_WeatherEvents : MonoBehaviour
         if (thunder)
         {
             thunder = false;
+            RenderSettings.ambientLight = originalAmbientLight;
         }
         CancelInvoke("startThunder");
     }

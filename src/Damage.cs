@@ -1,0 +1,4 @@
+public class Damage
+{
+	public bool isCurrentyDamaged;
+}

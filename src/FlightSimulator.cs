@@ -1,0 +1,13 @@
+public class FlightSimulator
+{
+	public enum FlightSimulatorType
+	{
+		FastLand,
+		Land,
+		Takeoff
+	}
+
+	public FlightSimulatorType type;
+
+	public RW_Weather weatherCondition;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GUIChallenger : MonoBehaviour
+{
+	public UILabel currentValue;
+	public UILabel addValue;
+	public GameObject targetGUI;
+}

@@ -1,0 +1,6 @@
+public interface IUpdateProgress
+{
+	void UpdateProgress(float complete);
+
+	void Completed();
+}

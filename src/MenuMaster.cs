@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class MenuMaster : MonoBehaviour
+{
+	public static MenuMaster instance;
+
+	public MenuView currentView;
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	public void LoadView(string name)
+	{
+		LoadViewImmediate(name);
+	}
+
+	public void LoadViewImmediate(string name)
+	{
+		foreach (Transform child in transform)
+		{
+			MenuView view = child.GetComponent<MenuView>();
+			if (view != null && child.name == name)
+			{
+				if (currentView != null)
+				{
+					currentView.gameObject.SetActive(false);
+				}
+				currentView = view;
+				view.InitView();
+				return;
+			}
+		}
+	}
+
+	public static void PlaySceneLevel(string name)
+	{
+		Application.LoadLevel(name);
+	}
+}

@@ -1,0 +1,8 @@
+public class MissionSummary
+{
+	public string missionDescription;
+
+	public int missionIndex;
+
+	public RW_Weather weatherCondition;
+}

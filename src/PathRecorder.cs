@@ -1,0 +1,4 @@
+public static class PathRecorder
+{
+	public static bool recordActive;
+}

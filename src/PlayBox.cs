@@ -1,0 +1,5 @@
+public class PlayBox
+{
+	public ChallengerBase challenger;
+	public FastLand fastland;
+}

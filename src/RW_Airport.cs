@@ -1,0 +1,4 @@
+public class RW_Airport : RW_Coordinate
+{
+	public string ident;
+}

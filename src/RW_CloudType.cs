@@ -1,0 +1,8 @@
+public enum RW_CloudType
+{
+	None,
+	Few,
+	Scattered,
+	Broken,
+	Overcast
+}

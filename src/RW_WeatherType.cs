@@ -1,0 +1,8 @@
+public enum RW_WeatherType
+{
+	Clear,
+	Fog,
+	Rain,
+	Storm,
+	Snow
+}

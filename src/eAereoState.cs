@@ -1,0 +1,7 @@
+public enum eAereoState
+{
+	VOLO,
+	ATERRA,
+	ATTERRATOBASE,
+	ATTERRATOHANGAR
+}

@@ -1,0 +1,6 @@
+public enum eGameState
+{
+	PLAYING,
+	GAMEOVER,
+	WIN
+}

@@ -1,0 +1,7 @@
+public enum eGearState
+{
+	DOWN,
+	TOUP,
+	UP,
+	TODOWN
+}
