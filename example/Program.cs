@@ -104,7 +104,7 @@ public static class Program
 		Console.WriteLine("Game state: " + Master.GameState + ", view: " + (MenuMaster.instance.currentView != null ? MenuMaster.instance.currentView.name : "none"));
 		if (level.GameOverReason != null)
 		{
-			Console.WriteLine("Reason: " + Localization.Get(level.GameOverReason));
+			Console.WriteLine("Reason: " + level.GameOverReason);
 		}
 		return 0;
 	}

@@ -12,6 +12,7 @@ public class MenuTests
 		Localization.language = Master.CurrentLanguage = "english";
 		ProductScenarioInformations.ResetForTest();
 		TargetTag.AllTargetTags.Clear();
+		Master.currentPlayBox = null;
 		menu = Add<MenuMaster>();
 	}
 
