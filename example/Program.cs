@@ -24,9 +24,9 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		ChallengerType type = ChallengerType.FastLand;
-		if (args.Length > 0 && !Enum.TryParse(args[0], true, out type))
+		if (args.Length > 0 && (!Enum.TryParse(args[0], true, out type) || type == ChallengerType.SoftLand))
 		{
-			Console.WriteLine("Unknown challenge " + args[0] + "; one of: " + string.Join(", ", Enum.GetNames(typeof(ChallengerType))));
+			Console.WriteLine("Unknown challenge " + args[0] + "; one of: " + string.Join(", ", Enum.GetNames(typeof(ChallengerType)), 0, (int)ChallengerType.SoftLand));
 			return 1;
 		}
 		aircraft = Make<Aircraft>("Aircraft");
