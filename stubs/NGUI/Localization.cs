@@ -5,21 +5,9 @@ using UnityEngine;
 
 public static class Localization
 {
-	static string mLanguage = "english";
+	public static string language = "english";
 	static string[] languages;
 	static Dictionary<string, string[]> texts;
-
-	public static string language
-	{
-		get
-		{
-			return mLanguage;
-		}
-		set
-		{
-			mLanguage = value;
-		}
-	}
 
 	public static string Get(string key)
 	{
@@ -28,7 +16,7 @@ public static class Localization
 			Load();
 		}
 		string[] row;
-		int column = System.Array.IndexOf(languages, mLanguage) + 1;
+		int column = System.Array.IndexOf(languages, language) + 1;
 		if (column > 0 && texts.TryGetValue(key, out row) && column < row.Length && row[column].Length > 0)
 		{
 			return row[column];
