@@ -11,6 +11,14 @@ public class MenuMaster : MonoBehaviour
 		instance = this;
 	}
 
+	void Start()
+	{
+		if (Master.ActiveMenu != null)
+		{
+			LoadViewImmediate(Master.ActiveMenu);
+		}
+	}
+
 	public void LoadView(string name)
 	{
 		LoadViewImmediate(name);

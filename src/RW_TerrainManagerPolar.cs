@@ -24,6 +24,8 @@ public class RW_TerrainManagerPolar : MonoBehaviour
 
 	private void Start()
 	{
+		MenuMaster.instance.LoadViewImmediate("LoadingTerrain");
+		Progress = (IUpdateProgress)MenuMaster.instance.currentView;
 		for (int i = 0; i < Noise.Length; i++)
 		{
 			Noise[i] = Random.value;

@@ -13,6 +13,7 @@ public class MenuTests
 		ProductScenarioInformations.ResetForTest();
 		TargetTag.AllTargetTags.Clear();
 		Master.currentPlayBox = null;
+		Master.ActiveMenu = null;
 		menu = Add<MenuMaster>();
 	}
 
@@ -76,12 +77,11 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void PushInApp_NoThanksAndPurchase()
+	public void PushInApp_NoThanks()
 	{
 		MenuView inGame = View<MenuView>("InGame");
 		var push = View<MenuViewPushInApp>("Push");
 		push.NoMoreLabel = Add<UILabel>();
-		push.LoadingText = Add<UILabel>(null, false).gameObject;
 		MenuViewPushInApp.ShowCount = 1;
 		menu.LoadView("Push");
 		Assert.Equal(("Not now", 0f), (push.NoMoreLabel.text, Time.timeScale));
@@ -90,11 +90,26 @@ public class MenuTests
 		Assert.Equal((2, 1f), (MenuViewPushInApp.ShowCount, Time.timeScale));
 		menu.LoadView("Push");
 		Assert.Equal("No, thanks", push.NoMoreLabel.text);
+	}
+
+	[Fact]
+	public void PushInApp_PurchaseOpensTheShopInTheMenuScene()
+	{
+		var push = View<MenuViewPushInApp>("Push");
+		push.NoMoreLabel = Add<UILabel>();
+		push.LoadingText = Add<UILabel>(null, false).gameObject;
+		menu.LoadView("Push");
 		Master.ActiveMenu = "InGame";
 		push.Purchase();
 		Assert.Null(Application.loadedLevelName);
 		EngineHost.Step();
 		Assert.Equal(("menu", "InGame"), (Application.loadedLevelName, MenuViewShopAndMore.SourceMenu));
+		EngineHost.Reset();
+		menu = Add<MenuMaster>();
+		View<MenuView>("Home");
+		MenuView shop = View<MenuViewShopAndMore>("ShopAndMore");
+		EngineHost.Step();
+		Shows(shop);
 	}
 
 	[Fact]

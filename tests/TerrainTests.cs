@@ -44,24 +44,32 @@ public class TerrainTests
 	[Fact]
 	public void ManagerLoadsItsTwoTilesAndCompletesTheLoadingView()
 	{
-		new GameObject("Level").AddComponent<Level_Replay>();
 		Master.currentPlayBox = null;
-		Master.Paused = true;
+		Master.ActiveMenu = null;
+		Level level = new GameObject("Level").AddComponent<Level_Replay>();
+		level.Gui = new GameObject("Gui");
+		GameObject radio = new GameObject("Radio");
+		radio.transform.parent = level.Gui.transform;
+		radio.AddComponent<AudioRadio>();
+		radio.AddComponent<AudioSource>().Play();
 		GameObject menu = new GameObject("Menu");
 		menu.AddComponent<MenuMaster>();
-		MenuViewLoadingTerrain loading = new GameObject("Loading").AddComponent<MenuViewLoadingTerrain>();
+		GameObject view = new GameObject("LoadingTerrain");
+		view.SetActive(false);
+		view.transform.parent = menu.transform;
+		MenuViewLoadingTerrain loading = view.AddComponent<MenuViewLoadingTerrain>();
 		loading.ProgressBar = new GameObject("Bar").AddComponent<UISprite>();
-		loading.transform.parent = menu.transform;
 		new GameObject("InGame").AddComponent<MenuView>().transform.parent = menu.transform;
 		RW_TerrainManagerPolar manager = new GameObject("Terrain").AddComponent<RW_TerrainManagerPolar>();
 		manager.Parts = new[] { Tile(null), Tile(null) };
-		manager.Progress = loading;
 		EngineHost.Step();
 		Assert.Equal(400, loading.ProgressBar.width);
-		Assert.False(Level.ActiveLevel.Started);
+		Assert.Same(loading, MenuMaster.instance.currentView);
+		Assert.True(Master.Paused && !radio.GetComponent<AudioSource>().isPlaying);
+		Assert.False(level.Started);
 		EngineHost.Run(0.1f);
 		Assert.Equal(800, loading.ProgressBar.width);
-		Assert.True(Level.ActiveLevel.Started);
+		Assert.True(level.Started);
 		Assert.False(Master.Paused);
 		Assert.Equal("InGame", MenuMaster.instance.currentView.name);
 		foreach (RW_TerrainPartPolar part in manager.Parts)
