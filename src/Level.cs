@@ -109,6 +109,12 @@ public abstract class Level : MonoBehaviour
 			step.message.Show();
 		}
 		step.initTime = step.audioClipName != null ? Time.time + step.delayFromAudioClip : Time.time;
+		if (step.audioClipName != null)
+		{
+			AudioSource radio = Gui.GetComponentInChildren<AudioRadio>().GetComponent<AudioSource>();
+			radio.clip = Resources.Load<AudioClip>(step.audioClipName);
+			radio.Play();
+		}
 		step.Init();
 	}
 

@@ -287,7 +287,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void ThunderFlashesForASecondAndSuccessSilencesAlarmsFadesMusicAndStopsTheClock()
+	public void ThunderPlaysItsClipFlashesForASecondAndSuccessSilencesAlarmsFadesMusicAndStopsTheClock()
 	{
 		Random.InitState(3);
 		Color ambient = RenderSettings.ambientLight = new Color(0.2f, 0.3f, 0.4f);
@@ -295,8 +295,11 @@ public class MissionTests
 		music.tracks = new[] { Make<AudioSource>("Menu", music), Make<AudioSource>("Win", music) };
 		music.tracks[0].Play();
 		GUI_Alarm_Manager.instance.alarms.Add(GUI_Alarm_Manager.ALR_AIRBRAKE);
+		AudioSource radio = Make<AudioRadio>("Radio", gui).gameObject.AddComponent<AudioSource>();
+		level.Gui = gui.gameObject;
 		LevelStep thunder = new LevelStep_Thunder();
 		Begin(Phase(0, thunder, new LevelStep_Success(null)));
+		Assert.Equal(("thunder", true), (radio.clip.name, radio.isPlaying));
 		Assert.Same(thunder, Next(0.5f));
 		Assert.NotEqual(ambient, RenderSettings.ambientLight);
 		Assert.True(GUI_Alarm_Manager.instance.alarmSound.isPlaying);

@@ -195,7 +195,7 @@ public class WeatherTests
 		}
 		Assert.Equal((name, type, number, number != ""), (Text(panel.levelName), panel.levelType.text, panel.levelNumber.text, panel.levelNumber.gameObject.activeSelf));
 		Assert.Equal(("night_rain", "wind-2"), (((UISprite)panel.weaterSetGroup).spriteName, ((UISprite)panel.windGroup).spriteName));
-		Assert.Equal(("Wind 7 kt", "23:00\nRain"), (Text(panel.windLabel), Text(panel.weathersetLabel)));
+		Assert.Equal(("Wind 7 m/s", "23:00\nRain"), (Text(panel.windLabel), Text(panel.weathersetLabel)));
 		Assert.Equal((1f, Vector3.zero), (panel.windGroup.alpha, panel.weaterSetGroup.transform.parent.localPosition));
 	}
 }

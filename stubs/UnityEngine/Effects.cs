@@ -74,8 +74,13 @@ namespace UnityEngine
 		public bool emit = true;
 	}
 
+	public class AudioClip : Object
+	{
+	}
+
 	public class AudioSource : Behaviour
 	{
+		public AudioClip clip;
 		public float pitch = 1f;
 		public float volume = 1f;
 		bool playing;

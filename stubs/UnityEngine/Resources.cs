@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Resources, TextAsset and AsyncOperation (not the real engine): loads png, txt, csv and prefab files from Resources/ beside the assembly.
+// Stand-in for the Unity engine's Resources, TextAsset and AsyncOperation (not the real engine): loads png, txt, csv, wav and prefab files from Resources/ beside the assembly.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +23,10 @@ namespace UnityEngine
 			else if (File.Exists(file + ".txt") || File.Exists(file + ".csv"))
 			{
 				o = new TextAsset { text = File.ReadAllText(File.Exists(file + ".txt") ? file + ".txt" : file + ".csv") };
+			}
+			else if (File.Exists(file + ".wav"))
+			{
+				o = new AudioClip();
 			}
 			else if (File.Exists(file + ".prefab"))
 			{
