@@ -10,6 +10,8 @@ public static class Program
 	static GUIChallenger hud;
 	static string shown = string.Empty;
 	static float shownAt = -1f;
+	// The modes that this approach and landing bring to an end.
+	static ChallengerType[] flown = { ChallengerType.FastLand, ChallengerType.FlyPath, ChallengerType.HedgeHopping, ChallengerType.HitPoint, ChallengerType.LandingCompetition, ChallengerType.ShorterLand, ChallengerType.Slalom, ChallengerType.StopHere };
 
 	static T Make<T>(string name, Component parent = null) where T : Component
 	{
@@ -24,9 +26,9 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		ChallengerType type = ChallengerType.FastLand;
-		if (args.Length > 0 && (!Enum.TryParse(args[0], true, out type) || type == ChallengerType.SoftLand))
+		if (args.Length > 0 && (!Enum.TryParse(args[0], true, out type) || Array.IndexOf(flown, type) < 0))
 		{
-			Console.WriteLine("Unknown challenge " + args[0] + "; one of: " + string.Join(", ", Enum.GetNames(typeof(ChallengerType)), 0, (int)ChallengerType.SoftLand));
+			Console.WriteLine("Unknown challenge " + args[0] + "; one of: " + string.Join(", ", flown));
 			return 1;
 		}
 		aircraft = Make<Aircraft>("Aircraft");

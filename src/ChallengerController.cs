@@ -32,12 +32,12 @@ public class ChallengerController
 		{
 			Array.Reverse(targets);
 		}
+		currentTargetValue = targets[0];
 		foreach (float target in targets)
 		{
-			currentTargetValue = target;
-			if (greatesIsBetter ? value < target : value > target)
+			if (greatesIsBetter ? value >= target : value <= target)
 			{
-				return;
+				currentTargetValue = target;
 			}
 		}
 	}

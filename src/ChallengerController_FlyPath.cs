@@ -69,7 +69,7 @@ public class ChallengerController_FlyPath : ChallengerController
 		}
 	}
 	/// <summary>
-	/// Adds points, updates the label and moves the next target up to the new total.
+	/// Adds points, updates the label and sets the target to the best one the new total reaches.
 	/// </summary>
 	public virtual void addPoint(int newPoint)
 	{

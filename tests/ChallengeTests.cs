@@ -168,13 +168,13 @@ public class ChallengeTests
 	}
 
 	[Fact]
-	public void LateTakeoffMeasuresTheGroundRunAndRaisesTheTarget()
+	public void LateTakeoffMeasuresTheGroundRunAndASilverRunEndsGreen()
 	{
-		Start(ChallengerType.LateTakeoff, 1400f, 1200f, 1000f);
-		Fly(1520f, 0f, 0f, 76, eAereoState.ATERRA);
-		Fly(1520f, 50f, 0f, 1);
+		Start(ChallengerType.LateTakeoff, 3000f, 2000f, 1000f);
+		Fly(2520f, 0f, 0f, 126, eAereoState.ATERRA);
+		Fly(2520f, 50f, 0f, 1);
 		EngineHost.Run(5f);
-		Result("1500 m", Color.green);
+		Result("2500 m", Color.green);
 	}
 
 	[Fact]
@@ -238,17 +238,18 @@ public class ChallengeTests
 		Result("150 m", Color.green);
 	}
 
-	[Fact]
-	public void FlyPathAddsPointsAndEndsOnLanding()
+	[Theory]
+	[InlineData(1500, true)]
+	[InlineData(800, false)]
+	public void FlyPathAddsPointsAndEndsOnLandingGreenWithAMedal(int points, bool medal)
 	{
 		Start(ChallengerType.FlyPath, 3000f, 2000f, 1000f);
-		ChallengerController_FlyPath.instance.addPoint(1500);
+		ChallengerController_FlyPath.instance.addPoint(points);
 		Fly(0f, 0f, 100f, 10);
-		Assert.Equal("+1500", hud.addValue.text);
-		ChallengerController_FlyPath.instance.addPoint(2000);
+		Assert.Equal("+" + points, hud.addValue.text);
 		Fly(0f, 0f, 2000f, 200);
 		Stop(3f);
-		Result("3500", Color.green);
+		Result(points.ToString(), medal ? Color.green : Color.red);
 		Assert.Equal(string.Empty, hud.addValue.text);
 	}
 
@@ -351,12 +352,12 @@ public class ChallengeTests
 
 	[Theory]
 	[InlineData(true, float.MinValue, 100f)]
-	[InlineData(true, 150f, 200f)]
+	[InlineData(true, 250f, 200f)]
 	[InlineData(true, 350f, 300f)]
 	[InlineData(false, float.MaxValue, 300f)]
-	[InlineData(false, 250f, 200f)]
+	[InlineData(false, 150f, 200f)]
 	[InlineData(false, 50f, 100f)]
-	public void TargetsRunFromTheEasiestInTheBetterDirection(bool greater, float value, float target)
+	public void TargetIsTheBestReachedOrElseBronze(bool greater, float value, float target)
 	{
 		Assert.Equal(target, new Probe().Next(greater, value));
 	}
