@@ -108,9 +108,10 @@ public abstract class Level : MonoBehaviour
 		{
 			step.message.Show();
 		}
-		step.initTime = step.audioClipName != null ? Time.time + step.delayFromAudioClip : Time.time;
+		step.initTime = Time.time;
 		if (step.audioClipName != null)
 		{
+			step.initTime += step.delayFromAudioClip;
 			AudioSource radio = Gui.GetComponentInChildren<AudioRadio>().GetComponent<AudioSource>();
 			radio.clip = Resources.Load<AudioClip>(step.audioClipName);
 			radio.Play();
