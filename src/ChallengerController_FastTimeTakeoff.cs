@@ -39,7 +39,7 @@ public class ChallengerController_FastTimeTakeoff : ChallengerController
 				base.Update();
 			}
 		}
-		else if (Time.time > this.finalValue + this.startTime + 2f)
+		else if (Time.time > this.finalValue + this.startTime + 4f)
 		{
 			this.isCompleted = true;
 		}

@@ -44,19 +44,22 @@ public class EngineTurbofan : Engine {
 		if(engineStartEffect != null)
 		{
 			// Broken or fired engines get a low start pitch (0.4), running ones a high pitch
-			// (2.4), and all others normal pitch.
-			if( state == EngineState.Broken ||  state == EngineState.Fired )
+			// (2.4), and all others normal pitch; an effect without audio source keeps its particles.
+			if(engineStartEffect.GetComponent<AudioSource>() != null)
 			{
-				engineStartEffect.GetComponent<ParticleSystem>().GetComponent<AudioSource>().pitch = 0.4f;
-			}
-			else if( state == EngineState.Started)
-			{
-				engineStartEffect.GetComponent<ParticleSystem>().GetComponent<AudioSource>().pitch = 2.4f;
+				if( state == EngineState.Broken ||  state == EngineState.Fired )
+				{
+					engineStartEffect.GetComponent<ParticleSystem>().GetComponent<AudioSource>().pitch = 0.4f;
+				}
+				else if( state == EngineState.Started)
+				{
+					engineStartEffect.GetComponent<ParticleSystem>().GetComponent<AudioSource>().pitch = 2.4f;
 
-			}
-			else
-			{
-				engineStartEffect.GetComponent<ParticleSystem>().GetComponent<AudioSource>().pitch = 1.0f;
+				}
+				else
+				{
+					engineStartEffect.GetComponent<ParticleSystem>().GetComponent<AudioSource>().pitch = 1.0f;
+				}
 			}
 			engineStartEffect.GetComponent<ParticleSystem>().Play();
 			// The audio source on the effect object itself is optional and only plays if present.

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 public class FastLandResultManager : MonoBehaviour
@@ -32,8 +33,6 @@ public class FastLandResultManager : MonoBehaviour
 		
 		group1.text = reports.col1;
 		group2.text = reports.col2;
-		// The best score comes from PlayerPrefs with 0 when the key is absent, not from the
-		// current run.
-		currentPoint.text = String.Format(Master.AppCulture, Localization.Get("fastland_result_currentpoint"), PlayerPrefs.GetInt("StatBestScore", 0));
+		currentPoint.text = String.Format(Master.AppCulture, Localization.Get("fastland_result_currentpoint"), Master.currentPlayBox.fastland.landPoints.Sum());
 	}
 }

@@ -122,7 +122,7 @@ public class MenuWeatherManager : MonoBehaviour
 			weaterSetGroup.transform.parent.localPosition = Vector3.up*10*(1-pos);
 			windGroup.transform.parent.localPosition = Vector3.up*10*(1-pos);
 			
-			yield return new WaitForSeconds(1f/30f);
+			yield return null;
 		}
 		
 		yield return null;

@@ -221,6 +221,7 @@ public class RW_TerrainPartPolar : MonoBehaviour
 		// texture pattern without seams.
 		splatsw[0].tileOffset = new Vector2(Mathf.Repeat(TerrainManager.LongitudeWidth * (float)(offsetx + TerrainManager.pxoffsetx), 5000f), Mathf.Repeat(TerrainManager.LatitudeHeight * (float)(offsety + TerrainManager.pxoffsety), 5000f));
 		splatsw[1].tileOffset = new Vector2(Mathf.Repeat(TerrainManager.LongitudeWidth * (float)(offsetx + TerrainManager.pxoffsetx), 3000f), Mathf.Repeat(TerrainManager.LatitudeHeight * (float)(offsety + TerrainManager.pxoffsety), 3000f));
+		PartTerrainDataSD.splatPrototypes = splatsw;
 		PartTerrain = PartTerrainSD;
 	}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
@@ -207,15 +208,18 @@ public class RW_Weather : RW_Coordinate
 		{
 			CloudsBase = 3000f;
 		}
+		// Only weather groups, an optional intensity sign and two-letter codes such as -SHRA, are
+		// searched, so words like TEMPO or NOSIG match no code.
+		var weatherGroups = enumerable.Where(x => Regex.IsMatch(x.code, "^[-+]?([A-Z]{2})+$")).ToList();
 		// The passes run in order so a later match overrides: fog, then rain or snow, then storm.
-		foreach (var item2 in enumerable)
+		foreach (var item2 in weatherGroups)
 		{
 			if (item2.code.Contains("BR") || item2.code.Contains("FG") || item2.code.Contains("FU") || item2.code.Contains("VA") || item2.code.Contains("SA") || item2.code.Contains("HZ") || item2.code.Contains("PO") || item2.code.Contains("SS") || item2.code.Contains("DS") || item2.code.Contains("DU"))
 			{
 				WeatherType = RW_WeatherType.Fog;
 			}
 		}
-		foreach (var item3 in enumerable)
+		foreach (var item3 in weatherGroups)
 		{
 			if (item3.code.Contains("DZ") || item3.code.Contains("RA"))
 			{
@@ -235,7 +239,7 @@ public class RW_Weather : RW_Coordinate
 				WeatherType = RW_WeatherType.Snow;
 			}
 		}
-		foreach (var item4 in enumerable)
+		foreach (var item4 in weatherGroups)
 		{
 			if (item4.code.Contains("SH") || item4.code.Contains("TS") || item4.code.Contains("FC") || item4.code.Contains("SQ"))
 			{

@@ -148,9 +148,7 @@ public class RW_WeatherEvents : MonoBehaviour
             Debug.DrawLine(Level.ActiveLevel.getActiveCamera().transform.position, Level.ActiveLevel.getActiveCamera().transform.position + forward);
             if (IsSnowing)
             {
-                // Writes to the live systems, not rainPS or snowPS, so after InitReplay these
-                // tweaks do not reach the replay systems.
-                var main = snowParticleSystem.main;
+                var main = snowPS.main;
                 main.startSpeed = 40 + Level.ActiveLevel.WindForce * 6;
 
 
@@ -158,7 +156,7 @@ public class RW_WeatherEvents : MonoBehaviour
             }
             else if (IsRaining || IsStorming)
             {
-                var main = rainParticleSystem.main;
+                var main = rainPS.main;
                 main.startSize = 0.3f + Level.ActiveLevel.WindForce / 30 / 2 ;
                 main.startSpeed = 250 + Level.ActiveLevel.WindForce * 4;
 

@@ -320,16 +320,19 @@ public class RW_WeatherSet : MonoBehaviour
                         closestDistance = distance;
                         closeWeather = qW;
 
-                        // This sets isUnder to true when the aircraft is above cloudBase, which is
-                        // the reverse of the check further down. It is updated on every new
-                        // nearest candidate.
-                        if (Level.ActiveLevel.ActiveAircraft.Altitude > cloudBase)
+                        // Before the first weather, isUnder is set to the reverse of the aircraft's
+                        // side of cloudBase, so the check further down applies that side once;
+                        // after that only that check changes it, keeping its 100-unit margin.
+                        if (currentWeather == null)
                         {
-                            isUnder = true;
-                        }
-                        else
-                        {
-                            isUnder = false;
+                            if (Level.ActiveLevel.ActiveAircraft.Altitude > cloudBase)
+                            {
+                                isUnder = true;
+                            }
+                            else
+                            {
+                                isUnder = false;
+                            }
                         }
                     }
                 }

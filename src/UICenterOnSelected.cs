@@ -86,6 +86,7 @@ public class UICenterOnSelected : MonoBehaviour
 		if (transform != null)
 		{
 			base.GetComponent<UICenterOnChild>().CenterOn(transform.gameObject.transform);
+			this.mCenteredObject = transform.gameObject;
 		}
 		else
 		{

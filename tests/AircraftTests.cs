@@ -169,24 +169,24 @@ public class AircraftTests
 	}
 
 	[Theory]
-	[InlineData(State.Stopped, 1f, State.Started)]
-	[InlineData(State.Broken, 0.4f, State.Broken)]
-	[InlineData(State.Fired, 0.4f, State.Fired)]
-	[InlineData(State.Started, 2.4f, State.Started)]
-	public void TurbofanStartEffectPitchesForItsStateAndSwapsTheFan(State from, float pitch, State end)
+	[InlineData(State.Stopped, 1f, State.Started, true)]
+	[InlineData(State.Broken, 0.4f, State.Broken, true)]
+	[InlineData(State.Fired, 0.4f, State.Fired, true)]
+	[InlineData(State.Started, 2.4f, State.Started, true)]
+	[InlineData(State.Stopped, 1f, State.Started, false)]
+	public void TurbofanStartEffectPitchesForItsStateAndSwapsTheFan(State from, float pitch, State end, bool withSound)
 	{
 		EngineTurbofan engine = NewEngine<EngineTurbofan>();
 		engine.fanBlured = Go("blured", engine).transform;
 		engine.engineStartEffect = Go("effect", engine);
 		ParticleSystem effect = engine.engineStartEffect.AddComponent<ParticleSystem>();
-		AudioSource sound = engine.engineStartEffect.AddComponent<AudioSource>();
+		AudioSource sound = withSound ? engine.engineStartEffect.AddComponent<AudioSource>() : null;
 		engine.CurrentEngineState = from;
 		engine.StartEngine();
 		EngineHost.Step();
-		Assert.True(effect.isPlaying && sound.isPlaying);
-		Assert.Equal(pitch, sound.pitch);
+		Assert.True(effect.isPlaying && (sound == null || sound.isPlaying && sound.pitch == pitch));
 		EngineHost.Run(4f);
-		Assert.False(effect.isPlaying || sound.isPlaying);
+		Assert.False(effect.isPlaying || sound != null && sound.isPlaying);
 		Assert.Equal(end, engine.CurrentEngineState);
 		Assert.Equal(end == State.Started, engine.fanBlured.gameObject.activeSelf);
 		Assert.Equal(end != State.Started, engine.fan.gameObject.activeSelf);

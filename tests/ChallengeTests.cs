@@ -152,7 +152,7 @@ public class ChallengeTests
 	{
 		Start(ChallengerType.FastTimeTakeoff, 10f, 15f, 20f);
 		Fly(0f, 1066.8f, 5000f, 600);
-		EngineHost.Run(1f);
+		EngineHost.Run(3f);
 		Result("0:10.00", Color.green);
 	}
 

@@ -116,7 +116,7 @@ public class MenuWidgetTests
 	[Fact]
 	public void FastLandResult_Report()
 	{
-		PlayerPrefs.SetInt("StatBestScore", 150);
+		PlayerPrefs.SetInt("StatBestScore", 500);
 		var run = new FastLand();
 		run.AddLand("VRMM", 100);
 		Assert.False(run.NewRecord);
@@ -129,8 +129,8 @@ public class MenuWidgetTests
 		result.currentPoint = L();
 		result.newRecords = L();
 		result.InitForSuccessLanding();
-		Assert.Equal(("Landed! Well done.", "VRMM\nVRMG", "100\n80", "Best score: 180"), (result.resultText.text, result.group1.text, result.group2.text, result.currentPoint.text));
-		Assert.True(result.newRecords.gameObject.activeSelf);
+		Assert.Equal(("Landed! Well done.", "VRMM\nVRMG", "100\n80", "Points: 180"), (result.resultText.text, result.group1.text, result.group2.text, result.currentPoint.text));
+		Assert.False(result.newRecords.gameObject.activeSelf);
 		result.InitForFailLanding();
 		Assert.Equal("Landing failed", result.resultText.text);
 	}

@@ -18,6 +18,7 @@ public class WeatherReportTests
 	[InlineData("LIMC 36003KT -SN SCT015", RW_WeatherType.Snow, RW_CloudType.Scattered, 457.2f, 1.543333f, 360f)]
 	[InlineData("KJFK 20020KT TSRA FEW030", RW_WeatherType.Storm, RW_CloudType.Few, 914.4f, 10.28889f, 200f)]
 	[InlineData("EGLL 00000KT CAVOK", RW_WeatherType.Clear, RW_CloudType.None, 3000f, 0f, 0f)]
+	[InlineData("EGLL 00000KT CAVOK TEMPO 9000", RW_WeatherType.Clear, RW_CloudType.None, 3000f, 0f, 0f)]
 	[InlineData("EGLL VRB03KT 9999", RW_WeatherType.Clear, RW_CloudType.None, 3000f, 1.543333f, -1f)]
 	public void MetarGivesWeatherCloudsAndWind(string metar, RW_WeatherType type, RW_CloudType clouds, float cloudsBase, float wind, float direction)
 	{

@@ -90,11 +90,10 @@ public class WeatherTests
 	{
 		Scene("VRMM 18005KT SHRA OVC010");
 		EngineHost.Run(0.2f);
-		foreach (float altitude in new[] { 0f, 500f, 100f, 500f })
+		foreach (var (altitude, under) in new[] { (0f, true), (350f, true), (500f, false), (350f, false), (100f, true), (500f, false) })
 		{
 			aircraft.transform.position = new Vector3(0, altitude, 0);
 			EngineHost.Run(3f);
-			bool under = altitude < 304.8f;
 			Assert.Equal((under, under, under ? 1f : 0f), (set.isRaining(), events.IsStorming && storm.emit && rain.isPlaying, set.cloudDensity));
 		}
 	}
@@ -184,6 +183,7 @@ public class WeatherTests
 				panel.initFromMission(new MissionSummary { missionDescription = name, missionIndex = 2, weatherCondition = weather }, false);
 				break;
 			case 2:
+				Time.timeScale = 0f;
 				panel.initFromFastLand(new FastLand { weatherCondition = weather }, true);
 				EngineHost.Step();
 				Assert.InRange(panel.windGroup.transform.parent.localPosition.y, 9f, 10f);
