@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class FastLand
@@ -15,11 +16,7 @@ public class FastLand
 	{
 		landLabels.Add(label);
 		landPoints.Add(points);
-		int total = 0;
-		foreach (int p in landPoints)
-		{
-			total += p;
-		}
+		int total = landPoints.Sum();
 		if (total > PlayerPrefs.GetInt("StatBestScore", 0))
 		{
 			PlayerPrefs.SetInt("StatBestScore", total);
