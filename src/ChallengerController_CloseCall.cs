@@ -19,18 +19,18 @@ public class ChallengerController_CloseCall : ChallengerController
 	}
 	public override void Update()
 	{
-		float num = 9999f;
+		float distance = 9999f;
 		if (ChallengerCloseCallTarget.instance != null)
 		{
-			num = Vector3.Distance(ChallengerCloseCallTarget.instance.transform.position, this.aircraft.transform.position);
+			distance = Vector3.Distance(ChallengerCloseCallTarget.instance.transform.position, this.aircraft.transform.position);
 		}
 		// Once a closer distance has been seen, the first frame that is not closer ends the
 		// challenge, which scores the nearest point of the pass.
-		if (num < this.best)
+		if (distance < this.best)
 		{
 			this.alreadyNear = true;
-			this.finalValue = (this.best = num);
-			this.formatValue(num, this.guiChallenger.currentValue);
+			this.finalValue = (this.best = distance);
+			this.formatValue(distance, this.guiChallenger.currentValue);
 		}
 		else if (this.alreadyNear)
 		{

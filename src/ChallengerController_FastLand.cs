@@ -15,11 +15,11 @@ public class ChallengerController_FastLand : ChallengerController
 	{
 		if (!this.landed)
 		{
-			float num = Time.time - this.startTime + 2f;
-			this.formatValue(num, this.guiChallenger.currentValue);
+			float elapsed = Time.time - this.startTime + 2f;
+			this.formatValue(elapsed, this.guiChallenger.currentValue);
 			if ((this.aircraft.Stato == eAereoState.ATTERRATOBASE || this.aircraft.Stato == eAereoState.ATTERRATOHANGAR) && this.aircraft.AtterratoIn.Equals(this.challenger.scenario.airportIdent))
 			{
-				this.finalValue = num;
+				this.finalValue = elapsed;
 				if (this.finalValue <= this.currentTargetValue)
 				{
 					this.guiChallenger.currentValue.color = Color.green;

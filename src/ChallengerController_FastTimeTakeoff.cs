@@ -19,11 +19,11 @@ public class ChallengerController_FastTimeTakeoff : ChallengerController
 		{
 			// The first two seconds are subtracted, so timing starts at zero when the display
 			// starts.
-			float num = Time.time - this.startTime - 2f;
-			this.formatValue(num, this.guiChallenger.currentValue);
+			float elapsed = Time.time - this.startTime - 2f;
+			this.formatValue(elapsed, this.guiChallenger.currentValue);
 			if (this.aircraft.Stato == eAereoState.VOLO && this.aircraft.transform.position.y - this.startPoint.y >= 1066.8f)
 			{
-				this.finalValue = num;
+				this.finalValue = elapsed;
 				if (this.finalValue <= this.currentTargetValue)
 				{
 					this.guiChallenger.currentValue.color = Color.green;

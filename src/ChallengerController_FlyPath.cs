@@ -22,14 +22,14 @@ public class ChallengerController_FlyPath : ChallengerController
 	{
 		// The shown score moves toward the real one at a rate tied to the frame time and snaps to
 		// it when under one point away, so the count-up always finishes.
-		float num = Mathf.Lerp(this.pointshowed, this.point, Time.deltaTime * 3f);
-		if (this.point - num < 1f)
+		float shown = Mathf.Lerp(this.pointshowed, this.point, Time.deltaTime * 3f);
+		if (this.point - shown < 1f)
 		{
-			num = this.point;
+			shown = this.point;
 		}
-		if (num != this.pointshowed)
+		if (shown != this.pointshowed)
 		{
-			this.pointshowed = num;
+			this.pointshowed = shown;
 			this.formatValue(this.pointshowed, this.guiChallenger.currentValue);
 			if (this.pointshowed < this.point)
 			{
@@ -73,8 +73,8 @@ public class ChallengerController_FlyPath : ChallengerController
 	/// </summary>
 	public virtual void addPoint(int newPoint)
 	{
-		this.lastIncrement = "+" + this.challenger.formatValue((float)newPoint);
-		this.point += (float)newPoint;
+		this.lastIncrement = "+" + this.challenger.formatValue(newPoint);
+		this.point += newPoint;
 		this.formatValue(this.point, this.guiChallenger.currentValue);
 		this.setNextTarget(this.point);
 	}

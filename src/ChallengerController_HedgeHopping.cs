@@ -20,15 +20,15 @@ public class ChallengerController_HedgeHopping : ChallengerController
 	{
 		if (!this.alreadyTouch)
 		{
-			float num = 9999f;
+			float distance = 9999f;
 			if (ChallengerObjectTarget.instance != null)
 			{
-				num = Vector3.Distance(ChallengerObjectTarget.instance.transform.position, this.aircraft.transform.position);
+				distance = Vector3.Distance(ChallengerObjectTarget.instance.transform.position, this.aircraft.transform.position);
 			}
-			if (num < this.best)
+			if (distance < this.best)
 			{
-				this.best = num;
-				this.formatValue(num, this.guiChallenger.currentValue);
+				this.best = distance;
+				this.formatValue(distance, this.guiChallenger.currentValue);
 			}
 			if (this.aircraft.Stato == eAereoState.ATERRA)
 			{

@@ -15,20 +15,20 @@ public class ChallengerController_HitPoint : ChallengerController
 	{
 		if (!this.alreadyTouch)
 		{
-			float num = 9999f;
+			float distance = 9999f;
 			if (ChallengerObjectTarget.instance != null)
 			{
-				num = Vector3.Distance(ChallengerObjectTarget.instance.transform.position, this.aircraft.transform.position);
+				distance = Vector3.Distance(ChallengerObjectTarget.instance.transform.position, this.aircraft.transform.position);
 			}
 			// Inside 500 units the distance is shown live; farther away the label stays blank
 			// until touchdown shows the final distance.
-			if (num < 500f)
+			if (distance < 500f)
 			{
-				this.formatValue(num, this.guiChallenger.currentValue);
+				this.formatValue(distance, this.guiChallenger.currentValue);
 				if (this.aircraft.Stato == eAereoState.ATERRA)
 				{
 					this.alreadyTouch = true;
-					this.finalValue = num;
+					this.finalValue = distance;
 					if (this.finalValue <= this.currentTargetValue)
 					{
 						this.guiChallenger.currentValue.color = Color.green;
@@ -48,8 +48,8 @@ public class ChallengerController_HitPoint : ChallengerController
 				if (this.aircraft.Stato == eAereoState.ATERRA)
 				{
 					this.alreadyTouch = true;
-					this.finalValue = num;
-					this.formatValue(num, this.guiChallenger.currentValue);
+					this.finalValue = distance;
+					this.formatValue(distance, this.guiChallenger.currentValue);
 					if (this.finalValue <= this.currentTargetValue)
 					{
 						this.guiChallenger.currentValue.color = Color.green;

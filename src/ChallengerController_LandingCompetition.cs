@@ -24,14 +24,14 @@ public class ChallengerController_LandingCompetition : ChallengerController_FlyP
 	}
 	public override void Update()
 	{
-		float num = Mathf.Lerp(this.pointshowed, this.point, Time.deltaTime * 3f);
-		if (this.point - num < 1f)
+		float shown = Mathf.Lerp(this.pointshowed, this.point, Time.deltaTime * 3f);
+		if (this.point - shown < 1f)
 		{
-			num = this.point;
+			shown = this.point;
 		}
-		if (num != this.pointshowed)
+		if (shown != this.pointshowed)
 		{
-			this.pointshowed = num;
+			this.pointshowed = shown;
 			this.formatValue(this.pointshowed, this.guiChallenger.currentValue);
 			if (this.pointshowed < this.point)
 			{
@@ -44,65 +44,65 @@ public class ChallengerController_LandingCompetition : ChallengerController_FlyP
 		}
 		if (!this.alreadyTouch)
 		{
-			float num2 = 9999f;
+			float distance = 9999f;
 			if (ChallengerObjectTarget.instance != null)
 			{
-				num2 = Vector3.Distance(ChallengerObjectTarget.instance.transform.position, this.aircraft.transform.position);
+				distance = Vector3.Distance(ChallengerObjectTarget.instance.transform.position, this.aircraft.transform.position);
 			}
-			if (num2 < 500f)
+			if (distance < 500f)
 			{
 				// Live distance and sink rate replace the increment text only once the score
 				// count-up has finished.
-				if (num == this.point)
+				if (shown == this.point)
 				{
-					this.guiChallenger.addValue.text = ChallengerBase.formatValue(num2, ChallengerBase.ChallengerType.HitPoint) + "\n" + ChallengerBase.formatValue(-StateManager.ActiveStateManager.VerticalSpeed, ChallengerBase.ChallengerType.SoftLand);
+					this.guiChallenger.addValue.text = ChallengerBase.formatValue(distance, ChallengerBase.ChallengerType.HitPoint) + "\n" + ChallengerBase.formatValue(-StateManager.ActiveStateManager.VerticalSpeed, ChallengerBase.ChallengerType.SoftLand);
 				}
 				if (this.aircraft.Stato == eAereoState.ATERRA)
 				{
 					// The distance counter is zeroed at touchdown, so the later roll-out score
 					// measures only the ground run.
 					StateManager.ActiveStateManager.distanceFlied = 0f;
-					float num3 = -StateManager.ActiveStateManager.VerticalSpeed;
+					float sinkRate = -StateManager.ActiveStateManager.VerticalSpeed;
 					// Full accuracy points at the target, none at 100 units or beyond; vertical
 					// speed is negated so a descent scores as a positive sink rate, zero at 20.
-					this.pointForHitPoint = this.calculatePoint(num2, 100f);
-					this.pointForVerticalSpeed = this.calculatePoint(num3, 20f);
+					this.pointForHitPoint = this.calculatePoint(distance, 100f);
+					this.pointForVerticalSpeed = this.calculatePoint(sinkRate, 20f);
 					this.alreadyTouch = true;
 					this.guiChallenger.addValue.text = (this.lastIncrement = string.Concat(new string[]
 					{
-						ChallengerBase.formatValue(num2, ChallengerBase.ChallengerType.HitPoint),
+						ChallengerBase.formatValue(distance, ChallengerBase.ChallengerType.HitPoint),
 						"\n(",
-						ChallengerBase.formatValue((float)this.pointForHitPoint, ChallengerBase.ChallengerType.FlyPath),
+						ChallengerBase.formatValue(this.pointForHitPoint, ChallengerBase.ChallengerType.FlyPath),
 						")\n",
 						ChallengerBase.formatValue(-StateManager.ActiveStateManager.VerticalSpeed, ChallengerBase.ChallengerType.SoftLand),
 						"\n(",
-						ChallengerBase.formatValue((float)this.pointForVerticalSpeed, ChallengerBase.ChallengerType.FlyPath),
+						ChallengerBase.formatValue(this.pointForVerticalSpeed, ChallengerBase.ChallengerType.FlyPath),
 						") "
 					}));
-					this.point += (float)(this.pointForHitPoint + this.pointForVerticalSpeed);
+					this.point += this.pointForHitPoint + this.pointForVerticalSpeed;
 				}
 			}
 			else if (this.aircraft.Stato == eAereoState.ATERRA)
 			{
 				StateManager.ActiveStateManager.distanceFlied = 0f;
-				float num4 = -StateManager.ActiveStateManager.VerticalSpeed;
+				float sinkRate = -StateManager.ActiveStateManager.VerticalSpeed;
 				// Touching down outside 500 units earns no accuracy points, but the sink rate is
 				// still scored.
 				this.pointForHitPoint = 0;
-				this.pointForVerticalSpeed = this.calculatePoint(num4, 20f);
+				this.pointForVerticalSpeed = this.calculatePoint(sinkRate, 20f);
 				this.alreadyTouch = true;
 				this.guiChallenger.addValue.text = (this.lastIncrement = string.Concat(new string[]
 				{
-					ChallengerBase.formatValue(num2, ChallengerBase.ChallengerType.HitPoint),
+					ChallengerBase.formatValue(distance, ChallengerBase.ChallengerType.HitPoint),
 					"\n(",
-					ChallengerBase.formatValue((float)this.pointForHitPoint, ChallengerBase.ChallengerType.FlyPath),
+					ChallengerBase.formatValue(this.pointForHitPoint, ChallengerBase.ChallengerType.FlyPath),
 					")\n",
 					ChallengerBase.formatValue(-StateManager.ActiveStateManager.VerticalSpeed, ChallengerBase.ChallengerType.SoftLand),
 					"\n(",
-					ChallengerBase.formatValue((float)this.pointForVerticalSpeed, ChallengerBase.ChallengerType.FlyPath),
+					ChallengerBase.formatValue(this.pointForVerticalSpeed, ChallengerBase.ChallengerType.FlyPath),
 					") "
 				}));
-				this.point += (float)(this.pointForHitPoint + this.pointForVerticalSpeed);
+				this.point += this.pointForHitPoint + this.pointForVerticalSpeed;
 			}
 		}
 		if (!this.landed)
@@ -110,31 +110,31 @@ public class ChallengerController_LandingCompetition : ChallengerController_FlyP
 			if ((this.aircraft.Stato == eAereoState.ATTERRATOBASE || this.aircraft.Stato == eAereoState.ATTERRATOHANGAR) && this.aircraft.AtterratoIn.Equals(this.challenger.scenario.airportIdent))
 			{
 				// The two extra seconds match the time used by fast-landing mode.
-				float num5 = Time.time - this.startTime + 2f;
+				float elapsed = Time.time - this.startTime + 2f;
 				float distanceFlied = StateManager.ActiveStateManager.distanceFlied;
 				Debug.Log(string.Concat(new object[]
 				{
 					"Time:",
-					num5,
+					elapsed,
 					" distance:",
 					distanceFlied
 				}));
 				// No roll-out points at 3000 units or more, and no time points at 180 seconds or
 				// more.
 				this.pointForShorterLand = this.calculatePoint(distanceFlied, 3000f);
-				this.pointForFastLand = this.calculatePoint(num5, 180f);
+				this.pointForFastLand = this.calculatePoint(elapsed, 180f);
 				this.guiChallenger.addValue.text = (this.lastIncrement = string.Concat(new string[]
 				{
-					ChallengerBase.formatValue(num5, ChallengerBase.ChallengerType.FastLand),
+					ChallengerBase.formatValue(elapsed, ChallengerBase.ChallengerType.FastLand),
 					"\n(",
-					ChallengerBase.formatValue((float)this.pointForFastLand, ChallengerBase.ChallengerType.FlyPath),
+					ChallengerBase.formatValue(this.pointForFastLand, ChallengerBase.ChallengerType.FlyPath),
 					")\n",
 					ChallengerBase.formatValue(distanceFlied, ChallengerBase.ChallengerType.ShorterLand),
 					"\n(",
-					ChallengerBase.formatValue((float)this.pointForShorterLand, ChallengerBase.ChallengerType.FlyPath),
+					ChallengerBase.formatValue(this.pointForShorterLand, ChallengerBase.ChallengerType.FlyPath),
 					") "
 				}));
-				this.point += (float)(this.pointForFastLand + this.pointForShorterLand);
+				this.point += this.pointForFastLand + this.pointForShorterLand;
 				this.landTime = Time.time;
 				this.finalValue = this.point;
 				if (this.finalValue >= this.currentTargetValue)
@@ -152,9 +152,9 @@ public class ChallengerController_LandingCompetition : ChallengerController_FlyP
 				// Between touchdown and full stop, live time and roll-out distance are shown.
 				if (this.alreadyTouch)
 				{
-					float num6 = Time.time - this.startTime + 2f;
+					float elapsed = Time.time - this.startTime + 2f;
 					float distanceFlied = StateManager.ActiveStateManager.distanceFlied;
-					this.guiChallenger.addValue.text = ChallengerBase.formatValue(num6, ChallengerBase.ChallengerType.FastLand) + "\n" + ChallengerBase.formatValue(distanceFlied, ChallengerBase.ChallengerType.ShorterLand);
+					this.guiChallenger.addValue.text = ChallengerBase.formatValue(elapsed, ChallengerBase.ChallengerType.FastLand) + "\n" + ChallengerBase.formatValue(distanceFlied, ChallengerBase.ChallengerType.ShorterLand);
 				}
 				base.Update();
 			}
