@@ -7,9 +7,9 @@ public class Cockpit_Joystick : MonoBehaviour
 		AircraftBase activeAircraft = Level.ActiveLevel.ActiveAircraft;
 		// Stick deflection is input times 10 degrees, pitch negated; the angle is only reassigned
 		// when it differs.
-		if (base.transform.localEulerAngles.x != (float)(-activeAircraft.inputVertical) * 10f || base.transform.localEulerAngles.z != activeAircraft.inputHorizontal * 10f)
+		if (base.transform.localEulerAngles.x != -activeAircraft.inputVertical * 10f || base.transform.localEulerAngles.z != activeAircraft.inputHorizontal * 10f)
 		{
-			base.transform.localEulerAngles = new Vector3((float)(-activeAircraft.inputVertical) * 10f, 0f, activeAircraft.inputHorizontal * 10f);
+			base.transform.localEulerAngles = new Vector3(-activeAircraft.inputVertical * 10f, 0f, activeAircraft.inputHorizontal * 10f);
 		}
 	}
 }

@@ -10,7 +10,6 @@ public class Cockpit_Power_adv : MonoBehaviour
 
 	private void Start()
 	{
-		Param = Param;
 	}
 
 	private void Update()
@@ -19,9 +18,9 @@ public class Cockpit_Power_adv : MonoBehaviour
 		currentRP = Mathf.Lerp(currentRP, engineThrootlePosition, Time.deltaTime * 2f);
 		// Throttle position times -Param sets the lever pitch, so Param 40 at full throttle gives
 		// -40 degrees.
-		if (base.transform.localEulerAngles.x != currentRP * (0f - Param))
+		if (base.transform.localEulerAngles.x != currentRP * -Param)
 		{
-			base.transform.localEulerAngles = new Vector3((0f - currentRP) * Param, 0f, 0f);
+			base.transform.localEulerAngles = new Vector3(-currentRP * Param, 0f, 0f);
 		}
 	}
 }

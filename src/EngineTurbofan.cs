@@ -33,9 +33,9 @@ public class EngineTurbofan : Engine {
 		{
 			// When not running, the fan spins at a small fraction of its speed plus a cosine
 			// wobble, offset by randomCompressionAngle.
-			float distortionBonus2 = rotation*0.0001f;
-			distortionBonus2 += (rotation*0.01f * Mathf.Abs(Mathf.Cos(Mathf.Deg2Rad*rotation + randomCompressionAngle)));
-			base.RenderRotation(distortionBonus2, currentState);
+			float distortionBonus = rotation*0.0001f;
+			distortionBonus += (rotation*0.01f * Mathf.Abs(Mathf.Cos(Mathf.Deg2Rad*rotation + randomCompressionAngle)));
+			base.RenderRotation(distortionBonus, currentState);
 		}
 
 	}

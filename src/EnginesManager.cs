@@ -27,7 +27,7 @@ public class EnginesManager : MonoBehaviour {
 		result.powerBalance = 0;
 		result.powerLeft = 0;
 		result.powerRight = 0;
-		result.numberOfEngineWord = 0;
+		result.numberOfEngineWorking = 0;
 
 
 		foreach (Engine e in engines) {
@@ -45,7 +45,7 @@ public class EnginesManager : MonoBehaviour {
 
 			if(e.CurrentEngineState == Engine.EngineState.Started)
 			{
-				result.numberOfEngineWord++;
+				result.numberOfEngineWorking++;
 				result.powerBalance += e.balanceFactor * 0.5f;
 			}
 
@@ -85,7 +85,7 @@ public class EnginesManager : MonoBehaviour {
 		public float powerFactor;
 		public float powerBalance;
 		public Engine.EngineNoiseData noiseData;
-		public int numberOfEngineWord;
+		public int numberOfEngineWorking;
 	}
 
     public Engine.EngineNoiseData getReplayNoiseData()

@@ -51,7 +51,7 @@ public class Material_SelfIllimination : MonoBehaviour
 			}
 		}
 		TargetMaterial.SetColor("_EmissionColor", Color.Lerp(Color.black, NightColor, emission));
-		if ((bool)SecondMaterial)
+		if (SecondMaterial)
 		{
 			SecondMaterial.SetColor("_EmissionColor", Color.Lerp(Color.black, SecondNightColor, emission));
 		}

@@ -138,14 +138,14 @@ public class AircraftTests
 		Assert.Equal(0.8f, result.powerFactor, 3);
 		Assert.Equal(0.8f, result.powerLeft, 3);
 		Assert.Equal(0f, result.powerBalance, 3);
-		Assert.Equal(2, result.numberOfEngineWord);
+		Assert.Equal(2, result.numberOfEngineWorking);
 		left.FireEngine(0.15f);
 		EngineHost.Run(3f);
 		result = manager.getPowerFactor();
 		Assert.Equal(0.15f, left.getResultPower(), 3);
 		Assert.Equal(0.475f, result.powerFactor, 3);
 		Assert.Equal(0.825f, result.powerBalance, 3);
-		Assert.Equal(1, result.numberOfEngineWord);
+		Assert.Equal(1, result.numberOfEngineWorking);
 		Assert.Equal(0.475f, result.noiseData.power, 3);
 		Assert.Equal(0.63f, result.noiseData.rpm, 2);
 	}
