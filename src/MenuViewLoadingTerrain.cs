@@ -9,10 +9,10 @@ public class MenuViewLoadingTerrain : MenuView, IUpdateProgress
 	public override void InitView()
 	{
 		base.InitView();
-		AudioSource component = Level.ActiveLevel.Gui.GetComponentInChildren<AudioRadio>().GetComponent<AudioSource>();
-		if (component.isPlaying)
+		AudioSource radio = Level.ActiveLevel.Gui.GetComponentInChildren<AudioRadio>().GetComponent<AudioSource>();
+		if (radio.isPlaying)
 		{
-			component.Stop();
+			radio.Stop();
 		}
 		iAD.LoadBannerIfNeeded("banner_load_level");
 		Master.Paused = true;

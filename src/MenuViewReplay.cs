@@ -101,13 +101,13 @@ public class MenuViewReplay : MenuView {
     {
         // Visible width in UIRoot units: 2 / scale.x times aspect ratio, e.g. scale 0.002 at 16:9
         // gives about 1778.
-        float h = 1.0f / mRoot.transform.localScale.x * 2f * Screen.width / Screen.height;
+        float width = 1.0f / mRoot.transform.localScale.x * 2f * Screen.width / Screen.height;
         // Fraction of replay played, 0 at start to 1 at the last frame; assumes the active level
         // is a Level_Replay.
-        float p = (float)((Level_Replay)Level.ActiveLevel).replayIndex / ((Level_Replay)Level.ActiveLevel).ReplayFrameCount;
+        float progress = (float)((Level_Replay)Level.ActiveLevel).replayIndex / ((Level_Replay)Level.ActiveLevel).ReplayFrameCount;
         // Thumb spans the screen width minus a 24-unit margin each side, e.g. p 0.5 puts it at the
         // centre.
-        ThumbReplay.localPosition = new Vector3(-h / 2f + 24f + (h - 48f) * p, ThumbReplay.localPosition.y, ThumbReplay.localPosition.z);
+        ThumbReplay.localPosition = new Vector3(-width / 2f + 24f + (width - 48f) * progress, ThumbReplay.localPosition.y, ThumbReplay.localPosition.z);
     }
     
     public void RecStart()

@@ -41,7 +41,7 @@ public class MenuWeatherManager : MonoBehaviour
 			
 	public void initFromFastLand(FastLand fastLand, bool animated)
 	{
-		levelName.setText(Localization.Get("FASTLAND"), animated);;
+		levelName.setText(Localization.Get("FASTLAND"), animated);
 		levelType.text = "FASTLAND";
 		
 		levelNumber.gameObject.SetActive(false);
@@ -108,15 +108,15 @@ public class MenuWeatherManager : MonoBehaviour
 	{
 		// Real time is used so the fade still runs while timeScale is 0.
 		float time = Time.realtimeSinceStartup;
-		float posionT = 0;
+		float progress = 0;
 		
-		while(posionT < 1)
+		while(progress < 1)
 		{
-			posionT = Mathf.Clamp01((Time.realtimeSinceStartup-time)/animationTime);
-			float pos = Mathf.SmoothStep(0,1,posionT);
+			progress = Mathf.Clamp01((Time.realtimeSinceStartup-time)/animationTime);
+			float pos = Mathf.SmoothStep(0,1,progress);
 			
-			weaterSetGroup.alpha = posionT;
-			windGroup.alpha = posionT;
+			weaterSetGroup.alpha = progress;
+			windGroup.alpha = progress;
 			// Both groups start 10 units up and transparent, settling at zero over animationTime
 			// seconds.
 			weaterSetGroup.transform.parent.localPosition = Vector3.up*10*(1-pos);

@@ -45,14 +45,14 @@ public class UICenterOnSelected : MonoBehaviour
 			}
 			// Assigning replaces any earlier drag-finished handler on the scroll view and its bars
 			// rather than adding to it.
-			this.mDrag.onDragFinished = new UIScrollView.OnDragFinished(this.OnDragFinished);
+			this.mDrag.onDragFinished = this.OnDragFinished;
 			if (this.mDrag.horizontalScrollBar != null)
 			{
-				this.mDrag.horizontalScrollBar.onDragFinished = new UIProgressBar.OnDragFinished(this.OnDragFinished);
+				this.mDrag.horizontalScrollBar.onDragFinished = this.OnDragFinished;
 			}
 			if (this.mDrag.verticalScrollBar != null)
 			{
-				this.mDrag.verticalScrollBar.onDragFinished = new UIProgressBar.OnDragFinished(this.OnDragFinished);
+				this.mDrag.verticalScrollBar.onDragFinished = this.OnDragFinished;
 			}
 		}
 		if (this.mDrag.panel == null)
@@ -69,24 +69,23 @@ public class UICenterOnSelected : MonoBehaviour
 		localPosition = cachedTransform.parent.TransformPoint(localPosition);
 		// Momentum is cleared so a drag in progress does not carry the list away from the target.
 		this.mDrag.currentMomentum = Vector3.zero;
-		Transform transform = null;
-		Transform transform2 = base.transform;
-		UIButtonKeys[] componentsInChildren = transform2.GetComponentsInChildren<UIButtonKeys>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		Transform selected = null;
+		UIButtonKeys[] buttons = base.transform.GetComponentsInChildren<UIButtonKeys>();
+		for (int i = 0; i < buttons.Length; i++)
 		{
-			UIButtonKeys uIButtonKeys = componentsInChildren[i];
-			if (uIButtonKeys.gameObject == UICamera.selectedObject)
+			UIButtonKeys button = buttons[i];
+			if (button.gameObject == UICamera.selectedObject)
 			{
-				transform = uIButtonKeys.transform;
+				selected = button.transform;
 				break;
 			}
 		}
 		// Centring goes through a UICenterOnChild on the same object; if nothing is selected the
 		// centred object is only cleared.
-		if (transform != null)
+		if (selected != null)
 		{
-			base.GetComponent<UICenterOnChild>().CenterOn(transform.gameObject.transform);
-			this.mCenteredObject = transform.gameObject;
+			base.GetComponent<UICenterOnChild>().CenterOn(selected);
+			this.mCenteredObject = selected.gameObject;
 		}
 		else
 		{
