@@ -74,13 +74,13 @@ public class RW_TerrainPartPolar : MonoBehaviour
 	{
 		// Mercator forward projection: pixel row 5376 is the equator, and the factor is
 		// 16384/(2*pi), so latitude 0 gives 5376.
-		return 5376f + 2607.5945f * Mathf.Log((1f + Mathf.Sin(lat * 0.0174532924f)) / Mathf.Cos(lat * 0.0174532924f));
+		return 5376f + 2607.5945f * Mathf.Log((1f + Mathf.Sin(lat * Mathf.Deg2Rad)) / Mathf.Cos(lat * Mathf.Deg2Rad));
 	}
 
 	public float CalculateLatitudeFromPixel(float y)
 	{
 		// Inverse of CalculatePixelFromLatitude: asin(tanh(u)) undoes ln((1+sin)/cos).
-		return Mathf.Asin((float)Math.Tanh(((double)y - 5376.0) / 2607.5945150546851)) * 180f / 3.14159274f;
+		return Mathf.Asin((float)Math.Tanh((y - 5376.0) / 2607.5945150546851)) * 180f / Mathf.PI;
 	}
 
 	public float CalculatePixelFromLongitude(float lon)
@@ -91,7 +91,7 @@ public class RW_TerrainPartPolar : MonoBehaviour
 
 	public float CalculateLongitudeFromPixel(float y)
 	{
-		return (0f - 180f) + y / 16384f * 360f;
+		return -180f + y / 16384f * 360f;
 	}
 
 	public void Init()
@@ -151,15 +151,15 @@ public class RW_TerrainPartPolar : MonoBehaviour
 				UnityEngine.Object.Destroy(cloudsTransform.gameObject);
 			}
 			// The count scales with cloud density, for example density 0.5 gives 10 to 14.
-			int num = UnityEngine.Random.Range(Mathf.RoundToInt(RW_WeatherSet.instance.CloudsDensity * 20f), Mathf.RoundToInt(RW_WeatherSet.instance.CloudsDensity * 30f));
-			for (int i = 0; i < num; i++)
+			int count = UnityEngine.Random.Range(Mathf.RoundToInt(RW_WeatherSet.instance.CloudsDensity * 20f), Mathf.RoundToInt(RW_WeatherSet.instance.CloudsDensity * 30f));
+			for (int i = 0; i < count; i++)
 			{
-				float num2 = UnityEngine.Random.Range(0f, 1f) * TerrainManager.LongitudeWidth;
-				float num3 = UnityEngine.Random.Range(0f, 1f) * TerrainManager.LatitudeHeight;
+				float x = UnityEngine.Random.Range(0f, 1f) * TerrainManager.LongitudeWidth;
+				float z = UnityEngine.Random.Range(0f, 1f) * TerrainManager.LatitudeHeight;
 				// Clouds are placed at a fixed 3200 above the tile origin, at a random X and Z
 				// inside the tile.
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(QualitySet.cloudResource), CloudsTransform.position + new Vector3(num2, 3200f, num3), Quaternion.identity);
-				gameObject.transform.parent = CloudsTransform;
+				GameObject cloud = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(QualitySet.cloudResource), CloudsTransform.position + new Vector3(x, 3200f, z), Quaternion.identity);
+				cloud.transform.parent = CloudsTransform;
 			}
 		}
 	}
@@ -219,8 +219,8 @@ public class RW_TerrainPartPolar : MonoBehaviour
 		PartTerrain.terrainData.size = new Vector3(TerrainManager.LongitudeWidth, 9809.596f, TerrainManager.LatitudeHeight);
 		// Repeat wraps the world offset by the tile size, so neighbouring tiles continue the
 		// texture pattern without seams.
-		splatsw[0].tileOffset = new Vector2(Mathf.Repeat(TerrainManager.LongitudeWidth * (float)(offsetx + TerrainManager.pxoffsetx), 5000f), Mathf.Repeat(TerrainManager.LatitudeHeight * (float)(offsety + TerrainManager.pxoffsety), 5000f));
-		splatsw[1].tileOffset = new Vector2(Mathf.Repeat(TerrainManager.LongitudeWidth * (float)(offsetx + TerrainManager.pxoffsetx), 3000f), Mathf.Repeat(TerrainManager.LatitudeHeight * (float)(offsety + TerrainManager.pxoffsety), 3000f));
+		splatsw[0].tileOffset = new Vector2(Mathf.Repeat(TerrainManager.LongitudeWidth * (offsetx + TerrainManager.pxoffsetx), 5000f), Mathf.Repeat(TerrainManager.LatitudeHeight * (offsety + TerrainManager.pxoffsety), 5000f));
+		splatsw[1].tileOffset = new Vector2(Mathf.Repeat(TerrainManager.LongitudeWidth * (offsetx + TerrainManager.pxoffsetx), 3000f), Mathf.Repeat(TerrainManager.LatitudeHeight * (offsety + TerrainManager.pxoffsety), 3000f));
 		PartTerrainDataSD.splatPrototypes = splatsw;
 		PartTerrain = PartTerrainSD;
 	}
@@ -237,8 +237,8 @@ public class RW_TerrainPartPolar : MonoBehaviour
 				Data[j, i] = 0.12f + TerrainManager.Noise[i + j * 65] * 0.5f;
 			}
 		}
-		splatsw[0].tileOffset = new Vector2(Mathf.Repeat(TerrainManager.LongitudeWidth * (float)(offsetx + TerrainManager.pxoffsetx), 5000f), Mathf.Repeat(TerrainManager.LatitudeHeight * (float)(offsety + TerrainManager.pxoffsety), 5000f));
-		splatsw[1].tileOffset = new Vector2(Mathf.Repeat(TerrainManager.LongitudeWidth * (float)(offsetx + TerrainManager.pxoffsetx), 3000f), Mathf.Repeat(TerrainManager.LatitudeHeight * (float)(offsety + TerrainManager.pxoffsety), 3000f));
+		splatsw[0].tileOffset = new Vector2(Mathf.Repeat(TerrainManager.LongitudeWidth * (offsetx + TerrainManager.pxoffsetx), 5000f), Mathf.Repeat(TerrainManager.LatitudeHeight * (offsety + TerrainManager.pxoffsety), 5000f));
+		splatsw[1].tileOffset = new Vector2(Mathf.Repeat(TerrainManager.LongitudeWidth * (offsetx + TerrainManager.pxoffsetx), 3000f), Mathf.Repeat(TerrainManager.LatitudeHeight * (offsety + TerrainManager.pxoffsety), 3000f));
 	}
 
 	public void LoadTerrainStep2()
@@ -260,31 +260,31 @@ public class RW_TerrainPartPolar : MonoBehaviour
 
 	public void LoadTerrainStep3(int offsetx, int offsety)
 	{
-		float[,,] array = new float[PartTerrainDataSD.alphamapWidth, PartTerrainDataSD.alphamapHeight, 5];
+		float[,,] alphamaps = new float[PartTerrainDataSD.alphamapWidth, PartTerrainDataSD.alphamapHeight, 5];
 		for (int i = 0; i < PartTerrainDataSD.alphamapHeight; i++)
 		{
 			for (int j = 0; j < PartTerrainDataSD.alphamapWidth; j++)
 			{
 				// Sample at texel centres of a 64-wide grid, for example j=0 gives 0.0078125.
-				float normX = ((float)j + 0.5f) / 64f;
-				float normZ = ((float)i + 0.5f) / 64f;
+				float normX = (j + 0.5f) / 64f;
+				float normZ = (i + 0.5f) / 64f;
 				_ = PartTerrainDataSD.GetInterpolatedHeight(normZ, normX) - 1130f;
-				array[j, i, 0] = 0f;
+				alphamaps[j, i, 0] = 0f;
 				// Every texel is fully weighted to layer 1, the peak texture; the computed height
 				// is discarded.
-				array[j, i, 1] = 1f;
-				array[j, i, 2] = 0f;
-				array[j, i, 3] = 0f;
-				array[j, i, 4] = 0f;
+				alphamaps[j, i, 1] = 1f;
+				alphamaps[j, i, 2] = 0f;
+				alphamaps[j, i, 3] = 0f;
+				alphamaps[j, i, 4] = 0f;
 			}
 		}
 		// SetAlphamaps needs at least as many splat prototypes as layers, so reassign them first
 		// if they are missing.
-		if (PartTerrainDataSD.splatPrototypes.Length < array.GetLength(2))
+		if (PartTerrainDataSD.splatPrototypes.Length < alphamaps.GetLength(2))
 		{
 			LoadTerrainStep2();
 		}
-		PartTerrainDataSD.SetAlphamaps(0, 0, array);
+		PartTerrainDataSD.SetAlphamaps(0, 0, alphamaps);
 	}
 
 	public void DestroyTerrainElements()
@@ -309,7 +309,7 @@ public class RW_TerrainPartPolar : MonoBehaviour
 			{
 				// Samples a 16-pixel window of a 512-pixel world map; the channels hold height in
 				// r, the water flag in g and a noise damping factor in b.
-				ColorData[i, j] = RW_WorldManager.instance.World.GetPixelBilinear((pxstartx + (float)j / 64f * 16f) / 512f, (pxstarty + (float)i / 64f * 16f) / 512f);
+				ColorData[i, j] = RW_WorldManager.instance.World.GetPixelBilinear((pxstartx + j / 64f * 16f) / 512f, (pxstarty + i / 64f * 16f) / 512f);
 				Data[i, j] = ColorData[i, j].r;
 				if (ColorData[i, j].g == 0f)
 				{

@@ -22,10 +22,10 @@ public class RW_WaterMove : MonoBehaviour
 	private void Update()
 	{
 		t += Time.deltaTime;
-		Vector4 vector = new Vector4(waveScale, waveScale, waveScale * 0.4f, waveScale * 0.45f);
+		Vector4 scale = new Vector4(waveScale, waveScale, waveScale * 0.4f, waveScale * 0.45f);
 		// IEEERemainder keeps each offset inside -0.5..0.5, so float precision does not drift as t
 		// grows.
-		Vector4 value = new Vector4((float)Math.IEEERemainder(waveSpeed.x * vector.x * t, 1.0), (float)Math.IEEERemainder(waveSpeed.y * vector.y * t, 1.0), (float)Math.IEEERemainder(waveSpeed.z * vector.z * t, 1.0), (float)Math.IEEERemainder(waveSpeed.w * vector.w * t, 1.0));
+		Vector4 value = new Vector4((float)Math.IEEERemainder(waveSpeed.x * scale.x * t, 1.0), (float)Math.IEEERemainder(waveSpeed.y * scale.y * t, 1.0), (float)Math.IEEERemainder(waveSpeed.z * scale.z * t, 1.0), (float)Math.IEEERemainder(waveSpeed.w * scale.w * t, 1.0));
 		Shader.SetGlobalVector("_WaveOffset", value);
 	}
 }
