@@ -50,8 +50,8 @@ public class RW_Weather : RW_Coordinate
 		Date = _date;
 		// Rough time zone from longitude in 15-degree bands, truncated toward zero; for example
 		// longitude 37 gives +2.
-		int num = (int)Longitude / 15;
-		TimeUTC = _TimeLocal - (float)num;
+		int timeZone = (int)Longitude / 15;
+		TimeUTC = _TimeLocal - timeZone;
 		WeatherType = _WeatherType;
 		CloudType = _CloudType;
 		CloudsBase = _CloudsBase;
@@ -73,8 +73,8 @@ public class RW_Weather : RW_Coordinate
 		Latitude = airport.Latitude;
 		Longitude = airport.Longitude;
 		Date = new DateTime(2015, 5, 1, 0, 0, 0);
-		int num = (int)Longitude / 15;
-		TimeUTC = _TimeLocal - (float)num;
+		int timeZone = (int)Longitude / 15;
+		TimeUTC = _TimeLocal - timeZone;
 		WeatherType = _WeatherType;
 		CloudType = _CloudType;
 		CloudsBase = _CloudsBase;
@@ -111,14 +111,14 @@ public class RW_Weather : RW_Coordinate
 		Metar = metar.Substring(metar.IndexOf(' '));
 		Date = DateTime.UtcNow;
 		initialSolarZenith = RW_SolarZenith.ComputeSolarZenith(Latitude, Longitude, Date);
-		var enumerable = (from x in metar.Split(' ')
+		var codes = (from x in metar.Split(' ')
 			select new
 			{
 				code = x
 			}).ToList();
-		enumerable.RemoveAt(0);
+		codes.RemoveAt(0);
 		// Anonymous types compare by value, so this removes the first "AUTO" token.
-		enumerable.Remove(new { code = "AUTO" });
+		codes.Remove(new { code = "AUTO" });
 		CloudType = RW_CloudType.None;
 		WeatherType = RW_WeatherType.Clear;
 		CloudsBase = 0f;
@@ -126,54 +126,54 @@ public class RW_Weather : RW_Coordinate
 		WindDirection = 0f;
 		WindDuration = 0f;
 		WindStrenght = 0f;
-		foreach (var item in enumerable)
+		foreach (var item in codes)
 		{
-			float result = 0f;
-			RW_CloudType rW_CloudType = RW_CloudType.None;
+			float height = 0f;
+			RW_CloudType cloudType = RW_CloudType.None;
 			if (item.code == "CAVOK")
 			{
-				rW_CloudType = RW_CloudType.None;
-				result = 3000f;
+				cloudType = RW_CloudType.None;
+				height = 3000f;
 			}
 			else if (item.code.Length >= 3 && item.code.Substring(0, 3) == "FEW")
 			{
-				rW_CloudType = RW_CloudType.Few;
-				if (item.code.Length >= 6 && float.TryParse(item.code.Substring(3, 3), out result))
+				cloudType = RW_CloudType.Few;
+				if (item.code.Length >= 6 && float.TryParse(item.code.Substring(3, 3), out height))
 				{
 					// Cloud heights are in hundreds of feet; 30.48 converts them to metres, so
 					// FEW025 gives 762.
-					result *= 30.48f;
+					height *= 30.48f;
 				}
 			}
 			else if (item.code.Length >= 3 && item.code.Substring(0, 3) == "SCT")
 			{
-				rW_CloudType = RW_CloudType.Scattered;
-				if (item.code.Length >= 6 && float.TryParse(item.code.Substring(3, 3), out result))
+				cloudType = RW_CloudType.Scattered;
+				if (item.code.Length >= 6 && float.TryParse(item.code.Substring(3, 3), out height))
 				{
-					result *= 30.48f;
+					height *= 30.48f;
 				}
 			}
 			else if (item.code.Length >= 3 && item.code.Substring(0, 3) == "BKN")
 			{
-				rW_CloudType = RW_CloudType.Broken;
-				if (item.code.Length >= 6 && float.TryParse(item.code.Substring(3, 3), out result))
+				cloudType = RW_CloudType.Broken;
+				if (item.code.Length >= 6 && float.TryParse(item.code.Substring(3, 3), out height))
 				{
-					result *= 30.48f;
+					height *= 30.48f;
 				}
 			}
 			else if (item.code.Length >= 3 && item.code.Substring(0, 3) == "OVC")
 			{
-				rW_CloudType = RW_CloudType.Overcast;
-				if (item.code.Length >= 6 && float.TryParse(item.code.Substring(3, 3), out result))
+				cloudType = RW_CloudType.Overcast;
+				if (item.code.Length >= 6 && float.TryParse(item.code.Substring(3, 3), out height))
 				{
-					result *= 30.48f;
+					height *= 30.48f;
 				}
 			}
 			// The highest reported layer wins, and its type becomes the cloud type.
-			if (result > CloudsBase)
+			if (height > CloudsBase)
 			{
-				CloudsBase = result;
-				CloudType = rW_CloudType;
+				CloudsBase = height;
+				CloudType = cloudType;
 			}
 			// Wind groups have at least 7 characters, such as 27010KT, so shorter tokens are
 			// skipped.
@@ -210,18 +210,18 @@ public class RW_Weather : RW_Coordinate
 		}
 		// Only weather groups, an optional intensity sign and two-letter codes such as -SHRA, are
 		// searched, so words like TEMPO or NOSIG match no code.
-		var weatherGroups = enumerable.Where(x => Regex.IsMatch(x.code, "^[-+]?([A-Z]{2})+$")).ToList();
+		var weatherGroups = codes.Where(x => Regex.IsMatch(x.code, "^[-+]?([A-Z]{2})+$")).ToList();
 		// The passes run in order so a later match overrides: fog, then rain or snow, then storm.
-		foreach (var item2 in weatherGroups)
+		foreach (var item in weatherGroups)
 		{
-			if (item2.code.Contains("BR") || item2.code.Contains("FG") || item2.code.Contains("FU") || item2.code.Contains("VA") || item2.code.Contains("SA") || item2.code.Contains("HZ") || item2.code.Contains("PO") || item2.code.Contains("SS") || item2.code.Contains("DS") || item2.code.Contains("DU"))
+			if (item.code.Contains("BR") || item.code.Contains("FG") || item.code.Contains("FU") || item.code.Contains("VA") || item.code.Contains("SA") || item.code.Contains("HZ") || item.code.Contains("PO") || item.code.Contains("SS") || item.code.Contains("DS") || item.code.Contains("DU"))
 			{
 				WeatherType = RW_WeatherType.Fog;
 			}
 		}
-		foreach (var item3 in weatherGroups)
+		foreach (var item in weatherGroups)
 		{
-			if (item3.code.Contains("DZ") || item3.code.Contains("RA"))
+			if (item.code.Contains("DZ") || item.code.Contains("RA"))
 			{
 				// Precipitation under overcast counts as a storm; this depends on CloudType having
 				// already been set by the first loop.
@@ -234,25 +234,25 @@ public class RW_Weather : RW_Coordinate
 					WeatherType = RW_WeatherType.Rain;
 				}
 			}
-			if (item3.code.Contains("SN") || item3.code.Contains("SG") || item3.code.Contains("PL") || item3.code.Contains("GR") || item3.code.Contains("GS") || item3.code.Contains("IC"))
+			if (item.code.Contains("SN") || item.code.Contains("SG") || item.code.Contains("PL") || item.code.Contains("GR") || item.code.Contains("GS") || item.code.Contains("IC"))
 			{
 				WeatherType = RW_WeatherType.Snow;
 			}
 		}
-		foreach (var item4 in weatherGroups)
+		foreach (var item in weatherGroups)
 		{
-			if (item4.code.Contains("SH") || item4.code.Contains("TS") || item4.code.Contains("FC") || item4.code.Contains("SQ"))
+			if (item.code.Contains("SH") || item.code.Contains("TS") || item.code.Contains("FC") || item.code.Contains("SQ"))
 			{
 				WeatherType = RW_WeatherType.Storm;
 			}
 		}
 		// The min and max are equal, so the duration is effectively fixed.
-		float num = 0.5f + Wind / 6f;
-		float num2 = 0.5f + Wind / 6f;
-		float min = 0.015f + Wind / 200f;
-		float num3 = 0.025f + Wind / 200f;
-		WindDuration = UnityEngine.Random.Range(num, num2);
-		WindStrenght = UnityEngine.Random.Range(min, num3);
+		float minDuration = 0.5f + Wind / 6f;
+		float maxDuration = 0.5f + Wind / 6f;
+		float minStrength = 0.015f + Wind / 200f;
+		float maxStrength = 0.025f + Wind / 200f;
+		WindDuration = UnityEngine.Random.Range(minDuration, maxDuration);
+		WindStrenght = UnityEngine.Random.Range(minStrength, maxStrength);
 		if (WeatherType == RW_WeatherType.Storm)
 		{
 			WindDuration *= 2f;
@@ -262,21 +262,21 @@ public class RW_Weather : RW_Coordinate
 
 	public RW_Weather Clone()
 	{
-		RW_Weather rW_Weather = new RW_Weather();
-		rW_Weather.TimeUTC = TimeUTC;
-		rW_Weather.WeatherType = WeatherType;
-		rW_Weather.CloudType = CloudType;
-		rW_Weather.CloudsBase = CloudsBase;
-		rW_Weather.Wind = Wind;
-		rW_Weather.WindDirection = WindDirection;
-		rW_Weather.WindDuration = WindDuration;
-		rW_Weather.WindStrenght = WindStrenght;
-		rW_Weather.Latitude = Latitude;
-		rW_Weather.Longitude = Longitude;
-		rW_Weather.Date = Date;
+		RW_Weather clone = new RW_Weather();
+		clone.TimeUTC = TimeUTC;
+		clone.WeatherType = WeatherType;
+		clone.CloudType = CloudType;
+		clone.CloudsBase = CloudsBase;
+		clone.Wind = Wind;
+		clone.WindDirection = WindDirection;
+		clone.WindDuration = WindDuration;
+		clone.WindStrenght = WindStrenght;
+		clone.Latitude = Latitude;
+		clone.Longitude = Longitude;
+		clone.Date = Date;
 		// The zenith is recomputed from the copied date rather than copied directly.
-		rW_Weather.initialSolarZenith = RW_SolarZenith.ComputeSolarZenith(rW_Weather.Latitude, rW_Weather.Longitude, rW_Weather.Date);
-		return rW_Weather;
+		clone.initialSolarZenith = RW_SolarZenith.ComputeSolarZenith(clone.Latitude, clone.Longitude, clone.Date);
+		return clone;
 	}
 
 	public void UpdateDateTimeTo(DateTime _date)
@@ -299,16 +299,16 @@ public class RW_Weather : RW_Coordinate
 	public static RW_Weather GetRandom()
 	{
 		// Multiplying three uniform values favours calm wind; the expected value is 30/8.
-		float num = UnityEngine.Random.Range(0f, 1f) * UnityEngine.Random.Range(0f, 1f) * UnityEngine.Random.Range(0f, 1f) * MAX_WIND;
+		float wind = UnityEngine.Random.Range(0f, 1f) * UnityEngine.Random.Range(0f, 1f) * UnityEngine.Random.Range(0f, 1f) * MAX_WIND;
 		float windDirection = UnityEngine.Random.Range(0f, 360f);
-		int num2 = (int)(UnityEngine.Random.Range(0f, 1f) * UnityEngine.Random.Range(0f, 1f) * 4f);
-		int num3 = (int)(UnityEngine.Random.Range(0f, 1f) * UnityEngine.Random.Range(0f, 1f) * 4f);
+		int weatherType = (int)(UnityEngine.Random.Range(0f, 1f) * UnityEngine.Random.Range(0f, 1f) * 4f);
+		int cloudType = (int)(UnityEngine.Random.Range(0f, 1f) * UnityEngine.Random.Range(0f, 1f) * 4f);
 		// Weather types of 2 or higher force cloud type 4.
-		if (num2 >= 2)
+		if (weatherType >= 2)
 		{
-			num3 = 4;
+			cloudType = 4;
 		}
-		return new RW_Weather(UnityEngine.Random.Range(0f, 24f), (RW_WeatherType)num2, (RW_CloudType)num3, 4000f, num, windDirection);
+		return new RW_Weather(UnityEngine.Random.Range(0f, 24f), (RW_WeatherType)weatherType, (RW_CloudType)cloudType, 4000f, wind, windDirection);
 	}
 
 	public string getMeteoIconPrefix(bool current)
@@ -341,58 +341,58 @@ public class RW_Weather : RW_Coordinate
 
 	public string meteoIcon(bool current)
 	{
-		string text = getMeteoIconPrefix(current);
+		string icon = getMeteoIconPrefix(current);
 		switch (WeatherType)
 		{
 		case RW_WeatherType.Rain:
-			text += "_rain";
+			icon += "_rain";
 			break;
 		case RW_WeatherType.Storm:
-			text += "_storm";
+			icon += "_storm";
 			break;
 		case RW_WeatherType.Snow:
-			text += "_snow";
+			icon += "_snow";
 			break;
 		case RW_WeatherType.Fog:
 			if (CloudType == RW_CloudType.None || CloudType == RW_CloudType.Few)
 			{
-				text += "_fog";
+				icon += "_fog";
 			}
 			else
 			{
-				text += "_clouds_fog";
+				icon += "_clouds_fog";
 			}
 			break;
 		default:
 			switch (CloudType)
 			{
 			case RW_CloudType.Scattered:
-				text += "_clouds";
+				icon += "_clouds";
 				break;
 			case RW_CloudType.Broken:
 			case RW_CloudType.Overcast:
-				text += "_clouds2";
+				icon += "_clouds2";
 				break;
 			}
 			break;
 		}
-		return text;
+		return icon;
 	}
 
 	public string getWeatherDescription()
 	{
-		string arg = "NORMAL";
+		string key = "NORMAL";
 		switch (WeatherType)
 		{
 		case RW_WeatherType.Rain:
 		case RW_WeatherType.Storm:
-			arg = "RAIN";
+			key = "RAIN";
 			break;
 		case RW_WeatherType.Snow:
-			arg = "SNOW";
+			key = "SNOW";
 			break;
 		case RW_WeatherType.Fog:
-			arg = "FOG";
+			key = "FOG";
 			break;
 		default:
 			switch (CloudType)
@@ -400,12 +400,12 @@ public class RW_Weather : RW_Coordinate
 			case RW_CloudType.Scattered:
 			case RW_CloudType.Broken:
 			case RW_CloudType.Overcast:
-				arg = "CLOUDS";
+				key = "CLOUDS";
 				break;
 			}
 			break;
 		}
-		return Localization.Get("meteo_" + arg);
+		return Localization.Get("meteo_" + key);
 	}
 
 	public string getMeteoDescription()
@@ -415,10 +415,10 @@ public class RW_Weather : RW_Coordinate
 
 	public string getMeteoDescriptionWithLocalTime()
 	{
-		int num = (int)Longitude / 15;
-		Debug.Log("FUSO:" + num);
+		int timeZone = (int)Longitude / 15;
+		Debug.Log("FUSO:" + timeZone);
 		// Applies the same rough longitude offset as the constructors to turn UTC into local time.
-		DateTime dateTime = Date.AddHours(num);
+		DateTime dateTime = Date.AddHours(timeZone);
 		return string.Format("{0:HH:mm}", dateTime) + "\n" + getWeatherDescription();
 	}
 
