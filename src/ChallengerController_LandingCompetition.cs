@@ -68,17 +68,7 @@ public class ChallengerController_LandingCompetition : ChallengerController_FlyP
 					this.pointForHitPoint = this.calculatePoint(distance, 100f);
 					this.pointForVerticalSpeed = this.calculatePoint(sinkRate, 20f);
 					this.alreadyTouch = true;
-					this.guiChallenger.addValue.text = (this.lastIncrement = string.Concat(new string[]
-					{
-						ChallengerBase.formatValue(distance, ChallengerBase.ChallengerType.HitPoint),
-						"\n(",
-						ChallengerBase.formatValue(this.pointForHitPoint, ChallengerBase.ChallengerType.FlyPath),
-						")\n",
-						ChallengerBase.formatValue(-StateManager.ActiveStateManager.VerticalSpeed, ChallengerBase.ChallengerType.SoftLand),
-						"\n(",
-						ChallengerBase.formatValue(this.pointForVerticalSpeed, ChallengerBase.ChallengerType.FlyPath),
-						") "
-					}));
+					this.guiChallenger.addValue.text = (this.lastIncrement = ChallengerBase.formatValue(distance, ChallengerBase.ChallengerType.HitPoint) + "\n(" + ChallengerBase.formatValue(this.pointForHitPoint, ChallengerBase.ChallengerType.FlyPath) + ")\n" + ChallengerBase.formatValue(-StateManager.ActiveStateManager.VerticalSpeed, ChallengerBase.ChallengerType.SoftLand) + "\n(" + ChallengerBase.formatValue(this.pointForVerticalSpeed, ChallengerBase.ChallengerType.FlyPath) + ") ");
 					this.point += this.pointForHitPoint + this.pointForVerticalSpeed;
 				}
 			}
@@ -91,17 +81,7 @@ public class ChallengerController_LandingCompetition : ChallengerController_FlyP
 				this.pointForHitPoint = 0;
 				this.pointForVerticalSpeed = this.calculatePoint(sinkRate, 20f);
 				this.alreadyTouch = true;
-				this.guiChallenger.addValue.text = (this.lastIncrement = string.Concat(new string[]
-				{
-					ChallengerBase.formatValue(distance, ChallengerBase.ChallengerType.HitPoint),
-					"\n(",
-					ChallengerBase.formatValue(this.pointForHitPoint, ChallengerBase.ChallengerType.FlyPath),
-					")\n",
-					ChallengerBase.formatValue(-StateManager.ActiveStateManager.VerticalSpeed, ChallengerBase.ChallengerType.SoftLand),
-					"\n(",
-					ChallengerBase.formatValue(this.pointForVerticalSpeed, ChallengerBase.ChallengerType.FlyPath),
-					") "
-				}));
+				this.guiChallenger.addValue.text = (this.lastIncrement = ChallengerBase.formatValue(distance, ChallengerBase.ChallengerType.HitPoint) + "\n(" + ChallengerBase.formatValue(this.pointForHitPoint, ChallengerBase.ChallengerType.FlyPath) + ")\n" + ChallengerBase.formatValue(-StateManager.ActiveStateManager.VerticalSpeed, ChallengerBase.ChallengerType.SoftLand) + "\n(" + ChallengerBase.formatValue(this.pointForVerticalSpeed, ChallengerBase.ChallengerType.FlyPath) + ") ");
 				this.point += this.pointForHitPoint + this.pointForVerticalSpeed;
 			}
 		}
@@ -112,28 +92,12 @@ public class ChallengerController_LandingCompetition : ChallengerController_FlyP
 				// The two extra seconds match the time used by fast-landing mode.
 				float elapsed = Time.time - this.startTime + 2f;
 				float distanceFlied = StateManager.ActiveStateManager.distanceFlied;
-				Debug.Log(string.Concat(new object[]
-				{
-					"Time:",
-					elapsed,
-					" distance:",
-					distanceFlied
-				}));
+				Debug.Log("Time:" + elapsed + " distance:" + distanceFlied);
 				// No roll-out points at 3000 units or more, and no time points at 180 seconds or
 				// more.
 				this.pointForShorterLand = this.calculatePoint(distanceFlied, 3000f);
 				this.pointForFastLand = this.calculatePoint(elapsed, 180f);
-				this.guiChallenger.addValue.text = (this.lastIncrement = string.Concat(new string[]
-				{
-					ChallengerBase.formatValue(elapsed, ChallengerBase.ChallengerType.FastLand),
-					"\n(",
-					ChallengerBase.formatValue(this.pointForFastLand, ChallengerBase.ChallengerType.FlyPath),
-					")\n",
-					ChallengerBase.formatValue(distanceFlied, ChallengerBase.ChallengerType.ShorterLand),
-					"\n(",
-					ChallengerBase.formatValue(this.pointForShorterLand, ChallengerBase.ChallengerType.FlyPath),
-					") "
-				}));
+				this.guiChallenger.addValue.text = (this.lastIncrement = ChallengerBase.formatValue(elapsed, ChallengerBase.ChallengerType.FastLand) + "\n(" + ChallengerBase.formatValue(this.pointForFastLand, ChallengerBase.ChallengerType.FlyPath) + ")\n" + ChallengerBase.formatValue(distanceFlied, ChallengerBase.ChallengerType.ShorterLand) + "\n(" + ChallengerBase.formatValue(this.pointForShorterLand, ChallengerBase.ChallengerType.FlyPath) + ") ");
 				this.point += this.pointForFastLand + this.pointForShorterLand;
 				this.landTime = Time.time;
 				this.finalValue = this.point;
