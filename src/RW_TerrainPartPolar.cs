@@ -132,7 +132,7 @@ public class RW_TerrainPartPolar : MonoBehaviour
 		splatsw[2].tileSize = new Vector2(5000f, 5000f);
 		splatsw[3] = new SplatPrototype();
 		splatsw[3].texture = splatTextures[1];
-		splatsw[3].tileSize = new Vector2(2500f, 2500f);
+		splatsw[3].tileSize = new Vector2(cityTiling, cityTiling);
 		splatsw[4] = new SplatPrototype();
 		splatsw[4].texture = splatTextures[4];
 		splatsw[4].tileSize = new Vector2(3000f, 3000f);
