@@ -42,6 +42,9 @@ namespace UnityEngine
 			Handheld.activityIndicatorStarted = false;
 			Resources.loaded.Clear();
 			Shader.ResetStatics();
+			RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
+			RenderSettings.fogDensity = 0.01f;
+			Random.InitState(0);
 		}
 
 		public static void Step(float dt = 0.02f)

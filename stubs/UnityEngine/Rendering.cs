@@ -83,9 +83,6 @@ namespace UnityEngine
 			textures.Clear();
 			vectors.Clear();
 			keywords.Clear();
-			RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
-			RenderSettings.fogDensity = 0.01f;
-			Random.InitState(0);
 		}
 	}
 
