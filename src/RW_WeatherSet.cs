@@ -48,6 +48,7 @@ public class RW_WeatherSet : MonoBehaviour
         if (WeatherEvents != null)
         {
             WeatherEvents.InitReplay();
+            isUnder = Level.ActiveLevel.ActiveAircraft.Altitude > cloudBase;
         }
     }
     /// <summary>
@@ -321,8 +322,9 @@ public class RW_WeatherSet : MonoBehaviour
                         closeWeather = qW;
 
                         // Before the first weather, isUnder is set to the reverse of the aircraft's
-                        // side of cloudBase, so the check further down applies that side once;
-                        // after that only that check changes it, keeping its 100-unit margin.
+                        // side of cloudBase, so the check further down applies that side once, as
+                        // InitReplay does for the replay; otherwise only that check changes it,
+                        // keeping its 100-unit margin.
                         if (currentWeather == null)
                         {
                             if (Level.ActiveLevel.ActiveAircraft.Altitude > cloudBase)

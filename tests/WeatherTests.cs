@@ -99,7 +99,7 @@ public class WeatherTests
 	}
 
 	[Fact]
-	public void StormRunsAheadOfTheCameraInTheWindWithThunderAndThenOnReplaySystems()
+	public void StormRunsAheadOfTheCameraInTheWindWithThunder()
 	{
 		Scene();
 		level.WindForce = 10f;
@@ -114,8 +114,18 @@ public class WeatherTests
 		Assert.Equal(30f, events.transform.rotation.eulerAngles.x, 1);
 		int frames = StepWhile(() => RenderSettings.ambientLight == Color.grey);
 		Assert.InRange(frames + StepWhile(() => RenderSettings.ambientLight != Color.grey), 320, 750);
-		((Level_Replay)level).InitReplay(2);
-		events.StormStart();
+	}
+
+	[Fact]
+	public void ReplayBelowTheCloudsPlaysTheStormOnTheReplaySystems()
+	{
+		Scene("VRMM 141200Z 20010KT 9999 TSRA SCT020 27/24 Q1009");
+		aircraft.transform.position = new Vector3(0, 460, 0);
+		EngineHost.Run(0.2f);
+		Assert.True(rain.isPlaying);
+		level.InitReplay(2);
+		level.StartReplay();
+		EngineHost.Run(3f);
 		Assert.True(rainReplay.isPlaying && !rain.isPlaying);
 	}
 
